@@ -197,7 +197,7 @@ namespace CALLABEX.RMS.Plugin
         /// <param name="name">Method name.</param>
         /// <param name="arguments">Arguments for the method</param>
         /// <returns>Object returned from the method.</returns>
-		public object GetMethod(string name, object[] arguments)
+		public object GetMethod(string name, params object[] arguments)
 		{
 			try
 			{
@@ -255,7 +255,7 @@ namespace CALLABEX.RMS.Plugin
         /// <param name="name">Method name.</param>
         /// <param name="arguments">Arguments for the method</param>
         /// <returns>Returns result as string.</returns>
-		public string GetStringMethod(string name, object[] arguments)
+		public string GetStringMethod(string name, params object[] arguments)
 		{
 			try
 			{
@@ -314,7 +314,7 @@ namespace CALLABEX.RMS.Plugin
         /// <param name="name">Method name.</param>
         /// <param name="arguments">Arguments for the method</param>
         /// <returns>Returns result as boolean.</returns>
-		public bool GetBooleanMethod(string name, object[] arguments)
+		public bool GetBooleanMethod(string name, params object[] arguments)
 		{
 			try
 			{
@@ -370,7 +370,7 @@ namespace CALLABEX.RMS.Plugin
         /// <param name="name">Method name.</param>
         /// <param name="arguments">Arguments for the method</param>
         /// <returns>Returns result as integer.</returns>
-		public int GetIntegerMethod(string name, object[] arguments)
+		public int GetIntegerMethod(string name, params object[] arguments)
 		{
 			try
 			{
