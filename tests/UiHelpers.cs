@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -14,6 +17,33 @@ namespace CALLABEX.Tests
             form.Show();
             Application.DoEvents();
             return form;
+        }
+
+        /// <summary>
+        /// Runs a call that shows a modal window; once the window is open, inspect runs on it, then the
+        /// window is closed and the call returns.
+        /// </summary>
+        public static void WhileModal(Action open, Action<Form> inspect)
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            Exception failure = null;
+            bool seen = false;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                Form window = Application.OpenForms.Cast<Form>().LastOrDefault(f => !before.Contains(f) && f.Visible);
+                if (window == null) return;
+                timer.Stop();
+                seen = true;
+                try { inspect(window); }
+                catch (Exception e) { failure = e; }
+                window.Close();
+            };
+            timer.Start();
+            open();
+            timer.Dispose();
+            if (!seen) throw new InvalidOperationException("No window was shown.");
+            if (failure != null) throw new AggregateException(failure);
         }
 
         public static T Field<T>(object owner, string name) =>

@@ -10,6 +10,11 @@ namespace CALLABEX.RMS.Plugin {
 		Error = 2,
 		Function = 3,
 		Attention = 4,
+		UI = 5,
+		IMPT = 6,
+		INFO = 7,
+		NORMAL = 8,
+		IMPORTANT = 9,
 
 	} // enum RMSDebugMessageType
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using CALLABEX.RMS.Plugin;
 using CALLABEX.RMS.Plugin.Scheduling;
+using ExchangeEWSPlugin;
 
 namespace RMSExchangeEWSPlugin
 {
@@ -178,6 +179,7 @@ namespace RMSExchangeEWSPlugin
                 // stored state untouched and the same changes are fetched again next time.
                 syncStateValue = _webAPIForTrolling.SyncRoomAppointments(roomSettings.MailboxEmailAddress,
                                                                         syncStateValue,
+                                                                        DateTime.MinValue, DateTime.MinValue,
                                                                         changedAppointmentsByUser);
 
                 // process changes
@@ -210,7 +212,7 @@ namespace RMSExchangeEWSPlugin
 
                     #region Processing Additions
 
-                    else if (changedAppointmentsByUser[i].Operation == ExchangeAPI.Operation.Add)
+                    else if (changedAppointmentsByUser[i].Operation == ExchangeAPI.Operation.Create)
                     {
                         log(RMSDebugMessageType.NORMAL, string.Format("Adding appointment {0}", changedAppointmentsByUser[i].OccurrenceId), 9);
 
@@ -230,7 +232,7 @@ namespace RMSExchangeEWSPlugin
 
                     #region Processing Updates / Changes
 
-                    else if (changedAppointmentsByUser[i].Operation == ExchangeAPI.Operation.Change)
+                    else if (changedAppointmentsByUser[i].Operation == ExchangeAPI.Operation.Update)
                     {
                         log(RMSDebugMessageType.NORMAL, string.Format("Updating appointment {0}", changedAppointmentsByUser[i].OccurrenceId), 9);
 

@@ -34,6 +34,8 @@ namespace RMSExchangeEWSPlugin
 
         private SCHImplementation _schImplementation;
 
+        private static readonly AssemblyInfoReader AssemblyAccess = new AssemblyInfoReader(typeof(SCHPlugin).Assembly);
+
         #endregion
 
         #region Interface Properties

@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CALLABEX.RMS.Plugin.Common.Utilities;
+using ExchangeEWSPlugin;
 
 namespace RMSExchangeEWSPlugin
 {
