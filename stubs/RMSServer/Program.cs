@@ -214,7 +214,8 @@ namespace RMSServer
                 MessageHTML = "<p>" + booking.txtSubject + " in " + room.RoomName + " was changed</p>",
                 MessageLog = "notification for " + booking.idSCHAppointmentID,
             };
-            return Report("notify", _plugin.ProcessAppointmentNotification(ref appointment, ref notification));
+            _out.WriteLine(_plugin.ProcessAppointmentNotification(ref appointment, ref notification) ? "notify: sent" : "notify: declined");
+            return true;
         }
 
         private bool Help(string[] args)
