@@ -23,7 +23,7 @@ namespace CALLABEX.Tests
         /// Runs a call that shows a modal window; once the window is open, inspect runs on it, then the
         /// window is closed and the call returns.
         /// </summary>
-        public static void WhileModal(Action open, Action<Form> inspect)
+        public static void WhileModal(Action open, Action<Form> inspect, Func<Form, bool> ready = null)
         {
             var before = Application.OpenForms.Cast<Form>().ToList();
             Exception failure = null;
@@ -32,12 +32,12 @@ namespace CALLABEX.Tests
             timer.Tick += delegate
             {
                 Form window = Application.OpenForms.Cast<Form>().LastOrDefault(f => !before.Contains(f) && f.Visible);
-                if (window == null) return;
+                if (window == null || (ready != null && !ready(window))) return;
                 timer.Stop();
                 seen = true;
                 try { inspect(window); }
                 catch (Exception e) { failure = e; }
-                window.Close();
+                if (window.Visible) window.Close();
             };
             timer.Start();
             open();
@@ -45,6 +45,14 @@ namespace CALLABEX.Tests
             if (!seen) throw new InvalidOperationException("No window was shown.");
             if (failure != null) throw new AggregateException(failure);
         }
+
+        /// <summary>The text of a message box window, whatever field it keeps it in.</summary>
+        public static string MessageText(Form box) =>
+            string.Join("\n", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box)).Where(t => t != null));
+
+        public static void Click(Form box, string button) =>
+            box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == button).PerformClick();
 
         public static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);

@@ -837,6 +837,7 @@ namespace RMSExchangeEWSPlugin {
 			this.wsCertificateValidationOptionPanel.Padding = new System.Windows.Forms.Padding(4);
 			this.wsCertificateValidationOptionPanel.Size = new System.Drawing.Size(430, 365);
 			this.wsCertificateValidationOptionPanel.TabIndex = 12;
+			this.wsCertificateValidationOptionPanel.Load += new System.EventHandler(this.wsCertificateValidationOptionPanel_Load);
 			// 
 			// wsPageInstructionBox
 			// 

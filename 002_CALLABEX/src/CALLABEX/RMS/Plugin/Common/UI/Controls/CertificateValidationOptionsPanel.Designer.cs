@@ -69,7 +69,7 @@ namespace CALLABEX.RMS.Plugin.Common.UI.Controls
             this._mainLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this._mainLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this._mainLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this._mainLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20F));
+            this._mainLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this._mainLayoutPanel.Size = new System.Drawing.Size(674, 368);
             this._mainLayoutPanel.TabIndex = 0;
             this._mainLayoutPanel.Paint += new System.Windows.Forms.PaintEventHandler(this._mainLayoutPanel_Paint);
