@@ -22,15 +22,7 @@ namespace CALLABEX.Tests
 
         public ConfigurationDialogTests()
         {
-            _host.SaveSetting("WebServiceURL", "https://127.0.0.1:1/EWS/Exchange.asmx", true);
-            _host.SaveSetting("WebServiceLoginID", "rms", true);
-            _host.SaveSetting("WebServicePassword", "RmsPass1", true);
-            _host.SaveSetting("WebServiceDomain", "example.com", true);
-            _host.SaveSetting("WindowsAuthentication", "True", false);
-            _host.SaveSetting("NoSSLCertificateValidation", "True", false);
-            _host.SaveSetting("BlackoutEnabled", "False", false);
-            _host.SaveRoomSetting(1, "Configured", "True", false);
-            _host.SaveRoomSetting(1, "MailboxEmailAddress", "boardroom@example.com", false);
+            TestHost.ConfigurePlugin(_host, "https://127.0.0.1:1/EWS/Exchange.asmx");
         }
 
         public void Dispose()

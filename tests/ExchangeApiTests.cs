@@ -97,20 +97,7 @@ namespace CALLABEX.Tests
             Assert.Equal(DateTime.UtcNow.Date.AddDays(-14).AddHours(15), weekly[0].OccurrenceStartTime);
 
             // The mailbox changes: an item added, one changed, one deleted, an occurrence deleted and one modified.
-            DateTime deletedStart = tomorrow.AddDays(1).AddHours(8.5), movedStart = tomorrow.AddDays(2).AddHours(8.5);
-            _server.Edit(root =>
-            {
-                XElement board = root.Elements("Mailbox").Single(m => (string)m.Attribute("Address") == Room);
-                board.Add(new XElement("Appointment", new XAttribute("Id", "AAMk-board-new"), new XAttribute("Subject", "Interview"),
-                    new XAttribute("Start", "today+3 11:00"), new XAttribute("End", "today+3 12:00"), new XElement("Body", "Candidate")));
-                ExchangeTestServer.Appointment(root, "AAMk-board-planning").SetAttributeValue("Subject", "Quarterly planning (moved)");
-                ExchangeTestServer.Appointment(root, "AAMk-board-budget").Remove();
-                XElement master = ExchangeTestServer.Appointment(root, "AAMk-board-standup");
-                master.Add(new XElement("DeletedOccurrence", new XAttribute("OriginalStart", deletedStart.ToString("o"))));
-                master.Add(new XElement("ModifiedOccurrence", new XAttribute("OriginalStart", movedStart.ToString("o")),
-                    new XAttribute("Start", movedStart.AddHours(1).ToString("o")), new XAttribute("End", movedStart.AddHours(1.25).ToString("o")),
-                    new XAttribute("Subject", "Standup (late)")));
-            });
+            var (deletedStart, movedStart) = _server.ChangeTheBoardRoom();
 
             var later = new List<ExchangeAPI.AppointmentShallow>();
             string next = api.SyncRoomAppointments(Room, state, DateTime.MinValue, DateTime.MinValue, later);

@@ -10,6 +10,21 @@ namespace CALLABEX.Tests
     /// <summary>A fresh copy of the RMS stand-in's sample data for each test.</summary>
     public static class TestHost
     {
+        /// <summary>Stores the plug-in's settings for the sample account and configures room 1 for the board room.</summary>
+        public static void ConfigurePlugin(RMSHost host, string url)
+        {
+            host.SaveSetting("WebServiceURL", url, true);
+            host.SaveSetting("WebServiceLoginID", "rms", true);
+            host.SaveSetting("WebServicePassword", "RmsPass1", true);
+            host.SaveSetting("WebServiceDomain", "example.com", true);
+            host.SaveSetting("WindowsAuthentication", "True", false);
+            host.SaveSetting("NoSSLCertificateValidation", "True", false);
+            host.SaveSetting("BlackoutEnabled", "False", false);
+            host.SaveRoomSetting(1, "Configured", "True", false);
+            host.SaveRoomSetting(1, "MailboxEmailAddress", "boardroom@example.com", false);
+            host.SaveRoomSetting(1, "MailboxName", "Board Room", false);
+        }
+
         public static string CopySample()
         {
             string file = Path.Combine(Path.GetTempPath(), "host-" + Guid.NewGuid().ToString("N") + ".xml");

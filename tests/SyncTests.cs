@@ -18,16 +18,7 @@ namespace CALLABEX.Tests
 
         public SyncTests()
         {
-            _host.SaveSetting("WebServiceURL", _exchange.Url, true);
-            _host.SaveSetting("WebServiceLoginID", "rms", true);
-            _host.SaveSetting("WebServicePassword", "RmsPass1", true);
-            _host.SaveSetting("WebServiceDomain", "example.com", true);
-            _host.SaveSetting("WindowsAuthentication", "True", false);
-            _host.SaveSetting("NoSSLCertificateValidation", "True", false);
-            _host.SaveSetting("BlackoutEnabled", "False", false);
-            _host.SaveRoomSetting(1, "Configured", "True", false);
-            _host.SaveRoomSetting(1, "MailboxEmailAddress", Mailbox, false);
-            _host.SaveRoomSetting(1, "MailboxName", "Board Room", false);
+            TestHost.ConfigurePlugin(_host, _exchange.Url);
         }
 
         public void Dispose() => _exchange.Dispose();
@@ -128,20 +119,8 @@ namespace CALLABEX.Tests
             int weekly = _host.RoomAppointments(1).Count(a => a.txtSCHAuxillary1 == "AAMk-board-weekly");
             Assert.InRange(weekly, 100, 110);
 
-            DateTime deletedStart = tomorrow.AddDays(1).AddHours(8.5), movedStart = tomorrow.AddDays(2).AddHours(8.5);
-            _exchange.Edit(root =>
-            {
-                XElement board = root.Elements("Mailbox").Single(m => (string)m.Attribute("Address") == Mailbox);
-                board.Add(new XElement("Appointment", new XAttribute("Id", "AAMk-board-new"), new XAttribute("Subject", "Interview"),
-                    new XAttribute("Start", "today+3 11:00"), new XAttribute("End", "today+3 12:00"), new XElement("Body", "Candidate")));
-                ExchangeTestServer.Appointment(root, "AAMk-board-planning").SetAttributeValue("Subject", "Quarterly planning (moved)");
-                ExchangeTestServer.Appointment(root, "AAMk-board-budget").Remove();
-                XElement master = ExchangeTestServer.Appointment(root, "AAMk-board-standup");
-                master.Add(new XElement("DeletedOccurrence", new XAttribute("OriginalStart", deletedStart.ToString("o"))));
-                master.Add(new XElement("ModifiedOccurrence", new XAttribute("OriginalStart", movedStart.ToString("o")),
-                    new XAttribute("Start", movedStart.AddHours(1).ToString("o")), new XAttribute("End", movedStart.AddHours(1.25).ToString("o")),
-                    new XAttribute("Subject", "Standup (late)")));
-            });
+            // The mailbox changes: an item added, one changed, one deleted, an occurrence deleted and one modified.
+            var (deletedStart, movedStart) = _exchange.ChangeTheBoardRoom();
 
             Assert.True(_plugin.BeginTrollingProcess());
             Assert.True(Sync(1), _plugin.ErrorDescription);
