@@ -135,22 +135,14 @@ namespace CALLABEX.Tests
         public void FindsACertificateInAStoreBySerialNumber()
         {
             var cert = TestCertificates.Create("CN=store test");
-            var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-            store.Open(OpenFlags.ReadWrite);
-            store.Add(cert);
-            try
+            TestCertificates.InPersonalStore(cert, () =>
             {
                 var found = X509Utils.GetCertificateFromStore(@"CurrentUser\Personal\" + cert.SerialNumber.ToLowerInvariant());
                 Assert.Equal(cert.Thumbprint, found.Thumbprint);
                 Assert.Equal(cert.Thumbprint, X509Utils.GetCertificateFromStore(@"CurrentUser\My\" + cert.SerialNumber).Thumbprint);
                 Assert.Null(X509Utils.GetCertificateFromStore(@"CurrentUser\My\00"));
                 Assert.Null(X509Utils.GetCertificateFromStore(@"CurrentUser"));
-            }
-            finally
-            {
-                store.Remove(cert);
-                store.Close();
-            }
+            });
         }
     }
 }

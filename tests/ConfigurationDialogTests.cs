@@ -128,10 +128,7 @@ namespace CALLABEX.Tests
         public void CertificateIsSelectedFromTheStoreAndTestedAndSaveRefusesAnEmptyRequiredField()
         {
             X509Certificate2 certificate = TestCertificates.Create("CN=rms certificate test");
-            var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-            store.Open(OpenFlags.ReadWrite);
-            store.Add(certificate);
-            try
+            TestCertificates.InPersonalStore(certificate, () =>
             {
                 _host.SaveSetting("WebServiceURL", _exchange.Url, true);
                 _host.ClearSetting("WebServiceLoginID");
@@ -158,12 +155,7 @@ namespace CALLABEX.Tests
                 Assert.True(Save.Enabled);
                 Assert.Contains("Web service login ID is required.", MessageFrom(() => Save.PerformClick()));
                 Assert.Equal("", _host.LoadSetting("MappedCertificatePath", "", true));
-            }
-            finally
-            {
-                store.Remove(certificate);
-                store.Close();
-            }
+            });
         }
 
         [Fact]

@@ -24,5 +24,22 @@ namespace CALLABEX.Tests
             builder.SerialNumber[0] &= 0x7f;
             return new X509Certificate2(builder.Sign(key));
         }
+
+        /// <summary>Runs the action while the certificate is in Mono's CurrentUser\My store.</summary>
+        public static void InPersonalStore(X509Certificate2 certificate, Action use)
+        {
+            var store = new System.Security.Cryptography.X509Certificates.X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            store.Add(certificate);
+            try
+            {
+                use();
+            }
+            finally
+            {
+                store.Remove(certificate);
+                store.Close();
+            }
+        }
     }
 }
