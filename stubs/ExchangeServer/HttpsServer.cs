@@ -34,8 +34,6 @@ namespace ExchangeServer
 
         public int Port { get { return ((IPEndPoint)_listener.LocalEndpoint).Port; } }
 
-        public X509Certificate2 Certificate { get { return _certificate; } }
-
         public void Start()
         {
             _listener.Start();
