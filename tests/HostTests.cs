@@ -80,9 +80,13 @@ namespace CALLABEX.Tests
             Assert.Equal(1, settings.RoomID);
             Assert.Equal("Board Room", settings.RoomName);
 
+            settings.Configured = true;
             settings.SaveSettings();
             Assert.Equal("5001:1:0", _sdk.LoadRoomSetting(1, "NetLinxID", ""));
             Assert.Equal("Board Room", settings.GetValue("Name", ""));
+            var reloaded = new SCHRoomSettingsBase(_sdk, room);
+            reloaded.LoadSettings();
+            Assert.True(reloaded.Configured);
 
             settings.SetValue("Configured", "True");
             settings.LoadSettings();
@@ -183,9 +187,9 @@ namespace CALLABEX.Tests
             Assert.Equal(new DateTime(2030, 7, 1, 7, 0, 0), _sdk.ConvertServerTimeToRoomTime(serverNoon, newYork));
 
             var noManager = new RMSPluginHost(new object());
-            DateTime before = DateTime.Now;
+            DateTime before = DateTime.Now, beforeUtc = DateTime.UtcNow;
             DateTime fallback = noManager.ConvertRoomTimeToUTC(summerNoon, berlin);
-            Assert.InRange(fallback, before, DateTime.Now);
+            Assert.InRange(fallback, beforeUtc, DateTime.UtcNow);
             Assert.InRange(noManager.ConvertUtcToRoomTime(summerNoon, berlin), before, DateTime.Now);
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace CALLABEX.RMS.Plugin.Scheduling
 {
@@ -543,12 +544,12 @@ namespace CALLABEX.RMS.Plugin.Scheduling
         }
 
         /// <summary>
-        /// Same steps as ConvertRoomTimeToServerTime, without the final move to local time. It also
-        /// falls back to the current local time, not UTC, on failure.
+        /// Same steps as ConvertRoomTimeToServerTime, without the final move to local time. It
+        /// falls back to the current time in UTC on failure.
         /// </summary>
         public DateTime ConvertRoomTimeToUTC(DateTime roomtime, IRMSRoom Room)
         {
-            DateTime convertedtime = DateTime.Now;
+            DateTime convertedtime = DateTime.UtcNow;
             CLateBinding tmgr = null;
             object Manager = null;
             try
@@ -654,7 +655,7 @@ namespace CALLABEX.RMS.Plugin.Scheduling
         /// </summary>
         public static string GetInternationalDateString(DateTime toFormat)
         {
-            return toFormat.ToString("yyyyMMdd");
+            return toFormat.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
         }
 
         /// <summary>

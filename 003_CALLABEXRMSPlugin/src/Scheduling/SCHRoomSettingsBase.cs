@@ -117,9 +117,9 @@ namespace CALLABEX.RMS.Plugin.Scheduling
 
 		public virtual void SaveSettings()
 		{
-			// These keys hold copies of the room's identity and are rewritten on every save. The
-			// Configured flag is not saved here, so a subclass must store it itself or
-			// LoadSettings will always read the default "false".
+			// These keys hold copies of the room's identity and are rewritten on every save, with
+			// the Configured flag that LoadSettings reads back.
+			SetValue("Configured", this.configured.ToString());
 			SetValue("ID", this.room.idRoomID.ToString());
 			SetValue("Name", this.room.RoomName);
 			SetValue("NetLinxID", this.room.idNetLinxID);
