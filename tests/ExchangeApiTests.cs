@@ -192,5 +192,26 @@ namespace CALLABEX.Tests
             Assert.Equal(2, copies.Count);
             Assert.All(copies, a => Assert.Equal("true", (string)a.Attribute("Cancelled")));
         }
+
+        [Fact]
+        public void ADelegateCancelsThroughTheOrganizersCopyAndDeletesAnItemThatHasNone()
+        {
+            _server.Edit(root =>
+            {
+                var mailboxes = root.Elements("Mailbox").ToDictionary(m => (string)m.Attribute("Address"));
+                mailboxes["alice@example.com"].Add(new XElement("Delegate", "viewer@example.com"));
+                mailboxes[Room].Add(new XElement("Delegate", "viewer@example.com"), new XElement("Appointment",
+                    new XAttribute("Id", "AAMk-board-orphan"), new XAttribute("Subject", "Orphan"), new XAttribute("Start", "today+4 09:00"),
+                    new XAttribute("End", "today+4 10:00"), new XElement("Organizer", new XAttribute("Address", "alice@example.com"))));
+            });
+            ExchangeAPI viewer = Connect("viewer", "ViewPass1");
+            viewer.CancelAppointment("AAMk-board-budget");
+            var copies = XDocument.Load(_server.DataFile).Descendants("Appointment").Where(a => (string)a.Attribute("ICalUid") == "budget-review").ToList();
+            Assert.Equal(2, copies.Count);
+            Assert.All(copies, a => Assert.Equal("true", (string)a.Attribute("Cancelled")));
+
+            viewer.CancelAppointment("AAMk-board-orphan");
+            Assert.Null(FindBySubject(_server, "Orphan"));
+        }
     }
 }

@@ -161,7 +161,7 @@ namespace ExchangeEWSPlugin {
                     "     Operation:  {10}\n" +
                     "            Id:  {11}\n" +
                     " Occurrence Id:  {12}\n";
-                for (int i = 0; i < this.Attendees.Count; i++) {
+                for (int i = 0; this.Attendees != null && i < this.Attendees.Count; i++) {
                     s += this.Attendees[i] + (i != this.Attendees.Count - 1 ? "; " : "");
                 }
                 return String.Format(strFormat,
@@ -1339,7 +1339,7 @@ namespace ExchangeEWSPlugin {
                     throw new Exception(ORGANIZER_IS_NULL);
                 }
                 else {
-                    _openUserCalendarFolder(appointment.Organizer.Address);
+                    CalendarFolder organizerCalendar = _openUserCalendarFolder(appointment.Organizer.Address);
                     SearchFilter.SearchFilterCollection sfc = new SearchFilter.SearchFilterCollection();
                     sfc.Add(new SearchFilter.IsEqualTo(AppointmentSchema.Start, appointment.Start));
                     sfc.Add(new SearchFilter.IsEqualTo(AppointmentSchema.End, appointment.End));
@@ -1347,7 +1347,7 @@ namespace ExchangeEWSPlugin {
                     iv.PropertySet = new PropertySet(BasePropertySet.IdOnly);
 
                     FindItemsResults<Item> fItems = 
-                        _exchangeWebService.FindItems(WellKnownFolderName.Calendar, sfc, iv);
+                        _exchangeWebService.FindItems(organizerCalendar.Id, sfc, iv);
 
                     Appointment primeAppointment = null;
 
@@ -1361,9 +1361,10 @@ namespace ExchangeEWSPlugin {
                         primeAppointment = null;
                     }
 
-                    //Without a prime copy in the organizer's calendar the appointment is deleted directly
+                    //Without a prime copy in the organizer's calendar the appointment is deleted directly, and there is nothing left to cancel
                     if (fItems.TotalCount == 0 || primeAppointment == null) {
                         appointment.Delete(DeleteMode.MoveToDeletedItems, SendCancellationsMode.SendToNone);
+                        return;
                     }
                     
                     try {

@@ -116,7 +116,7 @@ namespace ExchangeServer
                     DeleteItem(FindEntry(acting, (string)request.Attribute("Id")));
                     break;
                 case "CancelMeeting":
-                    CancelMeeting(acting, FindEntry(acting, (string)request.Attribute("Id")));
+                    CancelMeeting(FindEntry(acting, (string)request.Attribute("Id")));
                     break;
                 default:
                     throw new StoreException("ErrorInvalidRequest", "Unknown operation " + (string)request.Attribute("Operation"));
@@ -544,12 +544,14 @@ namespace ExchangeServer
             _changed = true;
         }
 
-        /// <summary>Only the organizer's own copy can be cancelled; the meeting is then cancelled in every calendar.</summary>
-        private void CancelMeeting(string acting, Entry entry)
+        /// <summary>
+        /// Only the organizer's own copy can be cancelled, by the organizer or a delegate (FindEntry checked the access); the
+        /// meeting is then cancelled in every calendar.
+        /// </summary>
+        private void CancelMeeting(Entry entry)
         {
             XElement organizer = entry.Source.Element("Organizer");
-            if (organizer == null || !string.Equals((string)organizer.Attribute("Address"), entry.Mailbox, StringComparison.OrdinalIgnoreCase)
-                || !string.Equals(acting, entry.Mailbox, StringComparison.OrdinalIgnoreCase))
+            if (organizer == null || !string.Equals((string)organizer.Attribute("Address"), entry.Mailbox, StringComparison.OrdinalIgnoreCase))
             {
                 throw new StoreException("ErrorCannotCancelMeeting", "Only the organizer can cancel this meeting.");
             }

@@ -133,9 +133,9 @@ namespace Microsoft.Exchange.WebServices.Data
             return results;
         }
 
-        public FindItemsResults<Item> FindItems(WellKnownFolderName parentFolderName, SearchFilter searchFilter, ItemView view)
+        public FindItemsResults<Item> FindItems(FolderId parentFolderId, SearchFilter searchFilter, ItemView view)
         {
-            XElement request = Request("FindItems", new XAttribute("Folder", new FolderId(parentFolderName).Key), new XAttribute("MaxItems", view.PageSize));
+            XElement request = Request("FindItems", new XAttribute("Folder", parentFolderId.Key), new XAttribute("MaxItems", view.PageSize));
             searchFilter.AddTo(request);
             XElement response = Call(request);
             var results = new FindItemsResults<Item>((int)response.Attribute("TotalCount"));
