@@ -52,6 +52,9 @@ namespace CALLABEX.Tests
                     panel.AllowedValidationFailureFlags);
                 crl.Checked = false;
                 Assert.Equal((int)X509ChainStatusFlags.UntrustedRoot, panel.AllowedValidationFailureFlags);
+                panel.AllowedValidationFailureFlags = (int)X509ChainStatusFlags.RevocationStatusUnknown;
+                Assert.True(crl.Checked);
+                Assert.Equal((int)X509ChainStatusFlags.RevocationStatusUnknown, panel.AllowedValidationFailureFlags);
 
                 Ui.Field<RadioButton>(panel, "_enforceStrictCertificateValidationRadioButton").Checked = true;
                 Assert.True(panel.EnforceStrictCertificateValidation);
@@ -60,6 +63,9 @@ namespace CALLABEX.Tests
 
                 panel.NoCertificateValidation = true;
                 Assert.True(Ui.Field<RadioButton>(panel, "_noSSLValidationRadioButton").Checked);
+                Assert.False(panel.EnforceStrictCertificateValidation);
+                panel.EnforceStrictCertificateValidation = true;
+                Assert.False(panel.NoCertificateValidation);
             }
         }
 

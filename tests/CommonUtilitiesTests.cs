@@ -93,7 +93,7 @@ namespace CALLABEX.Tests
         {
             Assert.Equal("dXNlcjpwYXNz", NetUtils.GetBasicAuthorizationString("user", "pass"));
             string ha1 = Md5Hex("Mufasa:realm@host:Circle"), ha2 = Md5Hex("GET:/dir/index.html");
-            Assert.Equal(Md5Hex(ha1 + ":nonce:1:cnonce:auth:" + ha2),
+            Assert.Equal(Md5Hex(ha1 + ":nonce:00000001:cnonce:auth:" + ha2),
                 NetUtils.GetDigestAuthorizationString("Mufasa", "Circle", "GET", "/dir/index.html", 1, "cnonce", "realm@host", "nonce", "auth"));
         }
 
@@ -129,6 +129,8 @@ namespace CALLABEX.Tests
             var flags = X509Utils.GetEnabledFlags<X509ChainStatusFlags>((int)(X509ChainStatusFlags.NotTimeValid | X509ChainStatusFlags.UntrustedRoot));
             Assert.Equal(new[] { X509ChainStatusFlags.NotTimeValid, X509ChainStatusFlags.UntrustedRoot }, flags.ToArray());
             Assert.Empty(X509Utils.GetEnabledFlags<StringComparison>(3));
+            Assert.Equal(new[] { X509VerificationFlags.IgnoreNotTimeValid },
+                X509Utils.GetEnabledFlags<X509VerificationFlags>((int)X509VerificationFlags.IgnoreNotTimeValid).ToArray());
         }
 
         [Fact]

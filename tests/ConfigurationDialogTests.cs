@@ -104,6 +104,18 @@ namespace CALLABEX.Tests
         }
 
         [Fact]
+        public void SettingsSavedWhileTheConfigurationWindowIsOpenServeTheNextSyncWithoutARestart()
+        {
+            SCHPlugin plugin = StartPlugin();
+            Assert.False(plugin.BeginTrollingProcess());
+            // What the window's Save stores for the URL.
+            Ui.WhileModal(() => Assert.True(plugin.DisplayGlobalConfig()), window => _host.SaveSetting("WebServiceURL", _exchange.Url, true));
+            Assert.True(plugin.BeginTrollingProcess(), plugin.ErrorDescription);
+            object room = _host.FindRoom(1);
+            Assert.True(plugin.ProcessAppointments(ref room), plugin.ErrorDescription);
+        }
+
+        [Fact]
         public void SslPolicyDecidesTheTestAndAllowingWithoutAFailureDisablesIt()
         {
             _host.SaveSetting("WebServiceURL", _exchange.Url, true);

@@ -86,6 +86,23 @@ namespace CALLABEX.Tests
         }
 
         [Fact]
+        public void SettingsKeepTheUrlForEverySignInAndTheAccountUnlessACertificateSignsIn()
+        {
+            var sdk = new RMSPluginHost(_host);
+            var settings = new PluginSettings(sdk) { WebServiceURL = "https://127.0.0.1:2/EWS/Exchange.asmx", WebServiceLoginID = "rms", UseCertificateAuthentication = true };
+            settings.SaveSettings();
+            var loaded = new PluginSettings(sdk);
+            loaded.LoadSettings();
+            Assert.Equal("https://127.0.0.1:2/EWS/Exchange.asmx", loaded.WebServiceURL);
+            Assert.Equal("", loaded.WebServiceLoginID);
+
+            settings.UseCertificateAuthentication = false;
+            settings.SaveSettings();
+            loaded.LoadSettings();
+            Assert.Equal("rms", loaded.WebServiceLoginID);
+        }
+
+        [Fact]
         public void GlobalConfigurationOpensWithTheStoredSettings()
         {
             SCHPlugin plugin = Initialized();

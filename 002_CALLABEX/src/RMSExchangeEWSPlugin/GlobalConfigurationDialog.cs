@@ -213,7 +213,7 @@ namespace RMSExchangeEWSPlugin
                     else if (this.wsCertificateValidationOptionPanel.AllowedValidationFailureFlags > 0)
                     {
                         testServerGroupBox.Enabled = true;
-                        toolTip.Hide(this);
+                        toolTip.Hide(wsCertificateValidationOptionPanel);
                     }
                 }
                 else if (rdButton.Name.Equals("_enforceStrictCertificateValidationRadioButton"))
@@ -222,7 +222,7 @@ namespace RMSExchangeEWSPlugin
                     // Active means the tooltip is enabled, not that it is currently visible.
                     if (toolTip.Active)
                     {
-                        toolTip.Hide(this);
+                        toolTip.Hide(wsCertificateValidationOptionPanel);
                     }
                 }
                 else if (rdButton.Name.Equals("_noSSLValidationRadioButton"))
@@ -230,7 +230,7 @@ namespace RMSExchangeEWSPlugin
                     testServerGroupBox.Enabled = true;
                     if (toolTip.Active)
                     {
-                        toolTip.Hide(this);
+                        toolTip.Hide(wsCertificateValidationOptionPanel);
                     }
                 }
             }
@@ -247,7 +247,7 @@ namespace RMSExchangeEWSPlugin
                 else if (this.wsCertificateValidationOptionPanel.AllowedValidationFailureFlags > 0)
                 {
                     testServerGroupBox.Enabled = true;
-                    toolTip.Hide(this);
+                    toolTip.Hide(wsCertificateValidationOptionPanel);
                 }
             }
 

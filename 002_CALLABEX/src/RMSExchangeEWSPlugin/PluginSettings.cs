@@ -159,9 +159,11 @@ namespace RMSExchangeEWSPlugin
             {
                 _webServiceLoginID = _pluginHost.LoadSetting("WebServiceLoginID", "");
             }
-            // The password has no fallback to the global key, unlike the URL, the login and the
-            // domain.
             _webServicePassword         = _pluginHost.LoadSetting("WebServicePassword", "", true);
+            if (string.IsNullOrEmpty(_webServicePassword))
+            {
+                _webServicePassword = _pluginHost.LoadSetting("WebServicePassword", "");
+            }
             _webServiceDomain           = _pluginHost.LoadSetting("WebServiceDomain", "", true);
             if (string.IsNullOrEmpty(_webServiceDomain))
             {
@@ -195,11 +197,12 @@ namespace RMSExchangeEWSPlugin
         /// </summary>
         public void SaveSettings()
         {
-            // The connection fields are written only when Windows authentication is on. Otherwise
-            // the values already stored are left as they were.
-            if (_useWindowsAuthentication)
+            // The URL serves every sign-in method. The account fields are written whenever Login
+            // signs in with them, that is unless certificate authentication alone is on; then the
+            // values already stored are left as they were.
+            _pluginHost.SaveSetting("WebServiceURL", _webServiceURL, true);
+            if (_useWindowsAuthentication || !_useCertificateAuthentication)
             {
-                _pluginHost.SaveSetting("WebServiceURL", _webServiceURL, true);
                 _pluginHost.SaveSetting("WebServiceLoginID", _webServiceLoginID, true);
                 _pluginHost.SaveSetting("WebServicePassword", _webServicePassword, true);
                 _pluginHost.SaveSetting("WebServiceDomain", _webServiceDomain, true);

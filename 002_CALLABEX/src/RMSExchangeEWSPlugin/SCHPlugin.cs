@@ -201,10 +201,12 @@ namespace RMSExchangeEWSPlugin
             try
             {
                 // The dialog gets the host, not the settings object, so the settings are loaded
-                // again after it closes to pick up whatever it saved.
+                // again after it closes to pick up whatever it saved, and the implementation,
+                // which keeps its settings and its web service API, is built anew over them.
                 GlobalConfigurationDialog gcdGlobalConfig = new GlobalConfigurationDialog(_pluginHost, this);
                 gcdGlobalConfig.ShowDialog();
                 LoadPluginGlobalSettings();
+                _schImplementation = new SCHImplementation(_pluginHost, _pluginSettings);
 
                 return true;
             }
@@ -552,9 +554,8 @@ namespace RMSExchangeEWSPlugin
         }
 
         /// <summary>
-        /// Builds a new settings object on every call, which replaces the one SCHImplementation
-        /// already holds. If loading throws, only the error text is set and the half-loaded object
-        /// is kept.
+        /// Builds a new settings object on every call; SCHImplementation keeps the one it was built
+        /// with. If loading throws, only the error text is set and the half-loaded object is kept.
         /// </summary>
         public void LoadPluginGlobalSettings()
         {

@@ -90,13 +90,17 @@ namespace CALLABEX.RMS.Plugin.Common.Utilities
         /// </summary>
         private List<string> _ignoredExceptionProperties = new List<string>() { "Data", "StackTrace" };
         private static LogUtils _instance;
+        private static readonly object _instanceLock = new object();
         public static LogUtils Instance
         {
             get
             {
-                if (_instance == null)
+                lock (_instanceLock)
                 {
-                    _instance = new LogUtils();
+                    if (_instance == null)
+                    {
+                        _instance = new LogUtils();
+                    }
                 }
 
                 return _instance;

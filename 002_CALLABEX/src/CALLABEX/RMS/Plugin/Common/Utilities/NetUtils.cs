@@ -81,9 +81,9 @@ namespace CALLABEX.RMS.Plugin.Common.Utilities
 			bytes = md5.ComputeHash(encoding.GetBytes(digestStrings[1]));
 			digestStrings[1] = StringUtils.BytesToHexString(bytes, 16); // HA2
 
-			// nonceCount goes in as plain decimal from ToString(), so 1 gives "1", not the
-			// eight-digit hex form "00000001" that the HTTP digest scheme expects.
-			digestStrings[2] = String.Format("{0}:{1}:{2}:{3}:{4}:{5}", digestStrings[0], nonce, nonceCount.ToString(), clientNonce, qop, digestStrings[1]);
+			// nonceCount goes in as the eight-digit hex form the HTTP digest scheme expects, so 1
+			// gives "00000001".
+			digestStrings[2] = String.Format("{0}:{1}:{2}:{3}:{4}:{5}", digestStrings[0], nonce, nonceCount.ToString("x8"), clientNonce, qop, digestStrings[1]);
 			bytes = md5.ComputeHash(encoding.GetBytes(digestStrings[2]));
 			digestStrings[2] = StringUtils.BytesToHexString(bytes, 16); // response
 

@@ -70,7 +70,9 @@ namespace CALLABEX.RMS.Plugin.Common.Utilities
                 foreach(object val in Enum.GetValues(typeof(TEnum)))
                 {
                     object v2 = Convert.ChangeType(val, enumUnderlyingType);
-                    if ((bitfield & (int)v2) != 0)
+                    // A member counts only when all of its bits are set, so a combined member
+                    // such as AllFlags is not reported for one of its parts.
+                    if ((int)v2 != 0 && (bitfield & (int)v2) == (int)v2)
                     {
                         enabledFlags.Add((TEnum)val);
                     }

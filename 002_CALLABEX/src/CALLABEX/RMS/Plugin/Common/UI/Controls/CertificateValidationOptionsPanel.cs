@@ -190,9 +190,10 @@ namespace CALLABEX.RMS.Plugin.Common.UI.Controls
         {
             if (sender == _enforceStrictCertificateValidationRadioButton)
             {
-                // Handle strict radio button
-                if (_strictLock.IsWriterLockHeld) { return; }
+                // Handle strict radio button. The flag follows the button even during a setter,
+                // which may have cleared it by checking a sibling.
                 _enforceStrictCertificateValidationFlag = _enforceStrictCertificateValidationRadioButton.Checked;
+                if (_strictLock.IsWriterLockHeld) { return; }
                 // This branch can only disable the panel; re-enabling happens in the
                 // accept-failures branch.
                 if (_allowedValidationFailuresPanel.Enabled)
@@ -204,8 +205,8 @@ namespace CALLABEX.RMS.Plugin.Common.UI.Controls
             else if (sender == _noSSLValidationRadioButton)
             {
                 // Handle no SSL radio button
-                if (_strictLock.IsWriterLockHeld) { return; }
                 _noCertificateValidationFlag = _noSSLValidationRadioButton.Checked;
+                if (_strictLock.IsWriterLockHeld) { return; }
                 if (_allowedValidationFailuresPanel.Enabled)
                 {
                     _allowedValidationFailuresPanel.Enabled = !_noCertificateValidationFlag;
@@ -228,7 +229,7 @@ namespace CALLABEX.RMS.Plugin.Common.UI.Controls
         /// </summary>
         private void CheckBoxCheckChanged(object sender, EventArgs e)
         {
-            if (_strictLock.IsWriterLockHeld) { return; }
+            if (_flagsLock.IsWriterLockHeld) { return; }
             // Update flags
             if (((CheckBox)sender).Checked)
             {
