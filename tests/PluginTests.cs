@@ -106,11 +106,7 @@ namespace CALLABEX.Tests
         public void GlobalConfigurationOpensWithTheStoredSettings()
         {
             SCHPlugin plugin = Initialized();
-            _host.SaveSetting("WebServiceURL", "https://127.0.0.1:1/EWS/Exchange.asmx", true);
-            _host.SaveSetting("WebServiceLoginID", "rms", true);
-            _host.SaveSetting("WebServicePassword", "RmsPass1", true);
-            _host.SaveSetting("WebServiceDomain", "example.com", true);
-            _host.SaveSetting("WindowsAuthentication", "True", false);
+            TestHost.ConfigurePlugin(_host, "https://127.0.0.1:1/EWS/Exchange.asmx");
             _host.SaveSetting("RMSTrollerDelayMinutes", "20", false);
             bool shown = false;
             Ui.WhileModal(() => Assert.True(plugin.DisplayGlobalConfig()), window =>
