@@ -21,4 +21,4 @@ done
 grep -o '127.0.0.1:[0-9]*' "$work/exchange.log" | head -1 | cut -d: -f2 > "$work/exchange.port"
 echo "Working folder: $work"
 head -1 "$work/exchange.log"
-mono stubs/RMSServer/bin/Release/RMSServer.exe "$work/host.xml" 002_CALLABEX/src/RMSExchangeEWSPlugin/bin/Release/RMSExchangeEWSPlugin.dll
+mono stubs/RMSServer/bin/Release/RMSServer.exe "$work/host.xml" src/RMSExchangeEWSPlugin/bin/Release/RMSExchangeEWSPlugin.dll
