@@ -59,7 +59,7 @@ namespace ExchangeEWSPlugin {
         public void SetNoSSLCertificateValidation(bool flag) {
             this.NoSSLCertificationValidation = flag;
         }
-        public void SetInt32Value(int value) {
+        public void SetAllowedSSLValidationErrors(int value) {
             this.AllowedSSLValidatonErrors = value;
         }
 
@@ -251,7 +251,7 @@ namespace ExchangeEWSPlugin {
         }
         //////////////////////////PRIVATE//////////////////////////////
         private PropertySet constructLitePropertySet() {
-            PropertySet _lite = new PropertySet(ItemSchema.Id,
+            return new PropertySet(ItemSchema.Id,
                             ItemSchema.ItemClass,
                             AppointmentSchema.AppointmentType,
                             ItemSchema.Subject,
@@ -261,11 +261,10 @@ namespace ExchangeEWSPlugin {
                             AppointmentSchema.End,
                             AppointmentSchema.IsAllDayEvent,
                             AppointmentSchema.IsCancelled);
-            return _lite;
         }
 
         private PropertySet constructFullPropertySet() {
-            PropertySet _full = new PropertySet(ItemSchema.Id,
+            PropertySet propertySet = new PropertySet(ItemSchema.Id,
                             ItemSchema.ItemClass,
                             AppointmentSchema.AppointmentType,
                             ItemSchema.Subject,
@@ -290,8 +289,8 @@ namespace ExchangeEWSPlugin {
                             AppointmentSchema.EndTimeZone,
                             AppointmentSchema.TimeZone
                         );
-            _full.RequestedBodyType = BodyType.Text;
-            return _full;
+            propertySet.RequestedBodyType = BodyType.Text;
+            return propertySet;
         }
 
         private void _setCredentialsCertificate(ref ExchangeService exchangeService, X509Certificate2 x509Certificate) {
@@ -608,10 +607,10 @@ namespace ExchangeEWSPlugin {
                         //Determine if there are more than 1000 items in the next 6 months
                         masterApptsFilter = getAppointmentsBySpanPeriod(cf, start, start.AddMonths(6), false, 0);
                         if (999 < masterApptsFilter.Count) {
-                            for (int flag = 0; flag <= 1; flag++) {
-                                masterApptsFilter = getAppointmentsBySpanPeriod(cf, start.AddMonths(flag * 3), start.AddMonths((flag + 1) * 3), false, 0);
+                            for (int quarter = 0; quarter <= 1; quarter++) {
+                                masterApptsFilter = getAppointmentsBySpanPeriod(cf, start.AddMonths(quarter * 3), start.AddMonths((quarter + 1) * 3), false, 0);
                                 if (999 < masterApptsFilter.Count) {
-                                    masterApptsFilter = getAppointmentsBySpanPeriod(cf, start.AddMonths(flag * 3), start.AddMonths((flag + 1) * 3), true, 1);
+                                    masterApptsFilter = getAppointmentsBySpanPeriod(cf, start.AddMonths(quarter * 3), start.AddMonths((quarter + 1) * 3), true, 1);
                                     masterAppts.AddRange(masterApptsFilter);
                                 }
                                 else if (masterApptsFilter.Count < 1000) {
@@ -902,48 +901,48 @@ namespace ExchangeEWSPlugin {
                     if (itemChanges.Count > 0) {
 
                         //Separate them into 3 groups and delete is done
-                        List<ItemChange> itemChangesCreate = new List<ItemChange>();
-                        List<ItemChange> itemsToGetCU = new List<ItemChange>();
-                        List<ItemChange> itemsToGetD = new List<ItemChange>();
+                        List<ItemChange> itemChangesDelete = new List<ItemChange>();
+                        List<ItemChange> itemsToGetCreate = new List<ItemChange>();
+                        List<ItemChange> itemsToGetUpdate = new List<ItemChange>();
 
                         foreach (ItemChange ic in itemChanges) {
                             if (ic.ChangeType == ChangeType.Delete) {
-                                itemChangesCreate.Add(ic);
+                                itemChangesDelete.Add(ic);
                             }
                             else if (ic.ChangeType == ChangeType.Create) {
-                                itemsToGetCU.Add(ic);
+                                itemsToGetCreate.Add(ic);
                             }
                             else if (ic.ChangeType == ChangeType.Update) {
-                                itemsToGetD.Add(ic);
+                                itemsToGetUpdate.Add(ic);
                             }
                         }
 
                         //Create a set of updated and created item change keys
-                        List<string> itemIdUpdateRemoveList = new List<string>();
-                        foreach (ItemChange ic in itemsToGetD) {
-                            itemIdUpdateRemoveList.Add(ic.ItemId.ChangeKey);
+                        List<string> itemIdUpdateList = new List<string>();
+                        foreach (ItemChange ic in itemsToGetUpdate) {
+                            itemIdUpdateList.Add(ic.ItemId.ChangeKey);
                         }
 
-                        List<string> itemIdRemoveCreateList = new List<string>();
-                        foreach (ItemChange ic in itemsToGetCU) {
-                            itemIdRemoveCreateList.Add(ic.ItemId.ChangeKey);
+                        List<string> itemIdCreateList = new List<string>();
+                        foreach (ItemChange ic in itemsToGetCreate) {
+                            itemIdCreateList.Add(ic.ItemId.ChangeKey);
                         }
 
                         //Process all deleted items
-                        foreach (ItemChange ic in itemChangesCreate) {
+                        foreach (ItemChange ic in itemChangesDelete) {
                             AppointmentShallow shallowAppt = new AppointmentShallow();
                             shallowAppt.Operation = Operation.Delete;
                             shallowAppt.Id = ic.ItemId.UniqueId;
                             results.Add(shallowAppt);
                         }
 
-                        if (itemsToGetCU.Count == 0 && itemsToGetD.Count == 0) {
+                        if (itemsToGetCreate.Count == 0 && itemsToGetUpdate.Count == 0) {
                             return syncState;
                         }
 
                         List<ItemChange> itemsToGetALL = new List<ItemChange>();
-                        itemsToGetALL.AddRange(itemsToGetCU);
-                        itemsToGetALL.AddRange(itemsToGetD);
+                        itemsToGetALL.AddRange(itemsToGetCreate);
+                        itemsToGetALL.AddRange(itemsToGetUpdate);
 
                         List<Appointment> masterAppts = new List<Appointment>();
                         List<Appointment> singleAppts = new List<Appointment>();
@@ -954,7 +953,7 @@ namespace ExchangeEWSPlugin {
                             Appointment appointment = getAppointment(ic);
                             masterApptIDs.Add(appointment.Id.ChangeKey);
                             
-                            if (((object)appointment.AppointmentType).Equals(Microsoft.Exchange.WebServices.Data.AppointmentType.RecurringMaster)) {
+                            if (appointment.AppointmentType == AppointmentType.RecurringMaster) {
                                 masterAppts.Add(appointment);
                                 
                                 if (appointment.Recurrence.HasEnd) {
@@ -1036,13 +1035,13 @@ namespace ExchangeEWSPlugin {
                                 continue;
                             }
 
-                            if (itemIdRemoveCreateList.Contains(key)) {
+                            if (itemIdCreateList.Contains(key)) {
                                 if (early <= singleAppointmentResult.End) {
                                     shallowAppt.Operation = Operation.Create;
                                     results.Add(shallowAppt);
                                 }
                             }
-                            else if (itemIdUpdateRemoveList.Contains(key)) {
+                            else if (itemIdUpdateList.Contains(key)) {
 
                                 if (early <= singleAppointmentResult.End) {
                                     AppointmentShallow shallowApptDel = new AppointmentShallow();
@@ -1058,7 +1057,7 @@ namespace ExchangeEWSPlugin {
                         }
                         //foreach Master appointment
                         foreach (Appointment recurringMaster in masterAppts) {
-                            if (itemIdRemoveCreateList.Contains(recurringMaster.Id.ChangeKey)) {
+                            if (itemIdCreateList.Contains(recurringMaster.Id.ChangeKey)) {
                                 #region Update Occurrences
 
                                 List<Appointment> occurrenceInstances = masterIdToOcc[recurringMaster.Id.ChangeKey];
@@ -1078,7 +1077,7 @@ namespace ExchangeEWSPlugin {
                                 }
                                 #endregion
                             }
-                            else if (itemIdUpdateRemoveList.Contains(recurringMaster.Id.ChangeKey)) {
+                            else if (itemIdUpdateList.Contains(recurringMaster.Id.ChangeKey)) {
                                 #region "Process Updated Occurrences"
                                 if (recurringMaster.Recurrence.HasEnd && recurringMaster.LastOccurrence.End < early && recurringMaster.LastOccurrence.End < twoYears) {
                                     continue;
@@ -1226,16 +1225,16 @@ namespace ExchangeEWSPlugin {
                 latestEnd = twoYears;
             }
 
-            List<Appointment> AoccurrenceInstances = new List<Appointment>();
+            List<Appointment> occurrenceInstances = new List<Appointment>();
             List<Appointment> allMasterAndOccurrences = FindOccurrences(cf, early, latestEnd, twoYears);
             foreach (Appointment appointment in allMasterAndOccurrences) {
                 if (appointment.AppointmentType == AppointmentType.Occurrence) {
                     if (recurringMaster.Id.ChangeKey == appointment.Id.ChangeKey) {
-                        AoccurrenceInstances.Add(appointment);
+                        occurrenceInstances.Add(appointment);
                     }
                 }
             }
-            return AoccurrenceInstances;
+            return occurrenceInstances;
         }
         #region PopulateProperties
         public void PopulatePropertiesForItems(List<Item> items, PropertySet props) {
@@ -1333,8 +1332,7 @@ namespace ExchangeEWSPlugin {
         public void CancelAppointment(String appointmentID) {
             _validateWebServiceSession();
             try {
-                Appointment appointment = null;
-                appointment = Appointment.Bind(_exchangeWebService,new ItemId(appointmentID));
+                Appointment appointment = Appointment.Bind(_exchangeWebService,new ItemId(appointmentID));
                 if (null == appointment.Organizer) {
                     throw new Exception(ORGANIZER_IS_NULL);
                 }
