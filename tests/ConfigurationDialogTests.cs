@@ -259,14 +259,14 @@ namespace CALLABEX.Tests
             Assert.False(dialog.IsDataSaved);
 
             status.Select(0, 0);
-            Assert.Contains("No text is currently selected.", MessageFrom(() => Ui.Field<ToolStripMenuItem>(dialog, "copySelectedToolStripMenuItem2").PerformClick()));
+            Assert.Contains("No text is currently selected.", MessageFrom(() => Ui.Field<ToolStripMenuItem>(dialog, "copySelectedToolStripMenuItem").PerformClick()));
             status.Select(0, 8);
-            Ui.Field<ToolStripMenuItem>(dialog, "copySelectedToolStripMenuItem2").PerformClick();
+            Ui.Field<ToolStripMenuItem>(dialog, "copySelectedToolStripMenuItem").PerformClick();
             Assert.Equal("Creating", Clipboard.GetText());
-            Ui.Field<ToolStripMenuItem>(dialog, "copySelectedToolStripMenuItem1").PerformClick();
+            Ui.Field<ToolStripMenuItem>(dialog, "copyAllToolStripMenuItem").PerformClick();
             Assert.Contains("Connection verified", Clipboard.GetText());
             status.Select(0, 0);
-            Ui.Field<ToolStripMenuItem>(dialog, "copySelectedToolStripMenuItem").PerformClick();
+            Ui.Field<ToolStripMenuItem>(dialog, "selectAllToolStripMenuItem").PerformClick();
             Assert.Equal(status.Text, status.SelectedText);
 
             DateTime before = DateTime.Now.AddSeconds(-1);

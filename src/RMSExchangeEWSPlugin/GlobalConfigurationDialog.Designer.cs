@@ -886,7 +886,7 @@ namespace RMSExchangeEWSPlugin {
 			this.useWinLogonRadioBtn.TabStop = true;
 			this.useWinLogonRadioBtn.Text = "Directory Account using Windows logon";
 			this.useWinLogonRadioBtn.UseVisualStyleBackColor = true;
-			this.useWinLogonRadioBtn.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+			this.useWinLogonRadioBtn.CheckedChanged += new System.EventHandler(this.useWinLogonRadioBtn_CheckedChanged);
 			// 
 			// winLogonAuthPanel
 			// 
@@ -948,7 +948,7 @@ namespace RMSExchangeEWSPlugin {
 			this.useCertificateRadioBtn.TabIndex = 11;
 			this.useCertificateRadioBtn.Text = "Exchange certificate-based authentication";
 			this.useCertificateRadioBtn.UseVisualStyleBackColor = true;
-			this.useCertificateRadioBtn.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
+			this.useCertificateRadioBtn.CheckedChanged += new System.EventHandler(this.useCertificateRadioBtn_CheckedChanged);
 			// 
 			// panel1
 			// 

@@ -65,8 +65,8 @@ namespace RMSExchangeEWSPlugin
                             // For the Radio buttons.
                             if (innerCtrl is RadioButton)
                             {
-                                RadioButton chkBox = (RadioButton)innerCtrl;
-                                chkBox.CheckedChanged += new EventHandler(ControlCheckedChanged);
+                                RadioButton radioButton = (RadioButton)innerCtrl;
+                                radioButton.CheckedChanged += new EventHandler(ControlCheckedChanged);
                             }
                             // For the Checkbox which is inside the panel that also contains the radio button
                             else if (innerCtrl is FlowLayoutPanel)
@@ -177,11 +177,11 @@ namespace RMSExchangeEWSPlugin
                 Control[] cArray = this.Controls.Find("_allowInvalidCertificatesRadioButton", true);
                 if (cArray.Length == 1 && cArray[0] is RadioButton)
                 {
-                    RadioButton chkBox = (RadioButton)cArray[0];
+                    RadioButton radioButton = (RadioButton)cArray[0];
 
                     // Checking if the tooltip for validation failure has to shown .
                     // This is done only if allow validation failure is selected and none of the check box items are selected.
-                    if (chkBox.Checked && wsCertificateValidationOptionPanel.AllowedValidationFailureFlags == 0)
+                    if (radioButton.Checked && wsCertificateValidationOptionPanel.AllowedValidationFailureFlags == 0)
                     {
                         // Position the tooltip to show in the middle/near the check box item.
                         toolTip.Show("Please select at least one checkbox to test the service !", wsCertificateValidationOptionPanel,
@@ -264,8 +264,7 @@ namespace RMSExchangeEWSPlugin
             int flags = 0;
 
             //Checking if certification validation should be ignored.
-            bool noSSLValidationSelected = false;
-            noSSLValidationSelected = wsCertificateValidationOptionPanel.NoCertificateValidation;
+            bool noSSLValidationSelected = wsCertificateValidationOptionPanel.NoCertificateValidation;
 
             // Failure flags are forwarded only in allow-invalid mode; in every other mode the test
             // gets 0.
@@ -425,7 +424,7 @@ namespace RMSExchangeEWSPlugin
             this._blackoutPeriodEndDateTime.Value = this._pluginSettings.BlackoutEndTime;
 
             //start of reading settings for sync delay
-            this._syncDelayNumeric.Value = (decimal)this._pluginSettings.SyncCyclesDelay;
+            this._syncDelayNumeric.Value = this._pluginSettings.SyncCyclesDelay;
             //end of reading settings for sync delay
         }
 
@@ -528,7 +527,7 @@ namespace RMSExchangeEWSPlugin
         /// CheckedChanged fires on both check and uncheck, so this runs every time the
         /// authentication method changes either way.
         /// </summary>
-        private void radioButton1_CheckedChanged(object sender, EventArgs e)
+        private void useWinLogonRadioBtn_CheckedChanged(object sender, EventArgs e)
         {
             this.winLogonAuthPanel.Enabled = this.useWinLogonRadioBtn.Checked;
             if (!this.testServerGroupBox.Enabled)
@@ -585,7 +584,7 @@ namespace RMSExchangeEWSPlugin
             }
         }
 
-        private void radioButton2_CheckedChanged(object sender, EventArgs e)
+        private void useCertificateRadioBtn_CheckedChanged(object sender, EventArgs e)
         {
             // The certificate controls follow this radio's state. The Windows-logon handler always
             // disables them.

@@ -30,7 +30,7 @@ namespace RMSExchangeEWSPlugin
 
         private int             _syncWindowDaysPast                 = 30;
         private int             _syncWindowDaysFuture               = 90;
-        private int             _calendarViewMaxItems               = 5000;
+        private int             _calendarViewSpanPeriod             = 5000;
         private int             _syncCyclesDelay                    = 15;
 
         private DateTime        _blackoutStartTime                  = default(DateTime);
@@ -109,10 +109,10 @@ namespace RMSExchangeEWSPlugin
             get { return _syncWindowDaysFuture; }
             set { _syncWindowDaysFuture = value; }
         }
-        public int CalendarViewMaxItems
+        public int CalendarViewSpanPeriod
         {
-            get { return _calendarViewMaxItems; }
-            set { _calendarViewMaxItems = value; }
+            get { return _calendarViewSpanPeriod; }
+            set { _calendarViewSpanPeriod = value; }
         }
 
         public bool BlackoutEnabled
@@ -186,9 +186,9 @@ namespace RMSExchangeEWSPlugin
             // day is used later.
             _blackoutStartTime          = DateTime.Parse(_pluginHost.LoadSetting("BlackoutStartTime", "11:00:00 PM"));
             _blackoutEndTime            = DateTime.Parse(_pluginHost.LoadSetting("BlackoutEndTime", "5:00:00 AM"));
-            // This reads a key named for a period in months into the maximum item count. When the
-            // key is missing, the value becomes 3, not the field default of 5000.
-            _calendarViewMaxItems       = int.Parse(_pluginHost.LoadSetting("CalendarViewSpanPeriodInMonths", "3"));
+            // The span of the calendar views in months. When the key is missing, the value becomes
+            // 3, not the field default of 5000.
+            _calendarViewSpanPeriod     = int.Parse(_pluginHost.LoadSetting("CalendarViewSpanPeriodInMonths", "3"));
             _syncCyclesDelay            = int.Parse(_pluginHost.LoadSetting("RMSTrollerDelayMinutes", "15"));
         }
 
@@ -218,7 +218,7 @@ namespace RMSExchangeEWSPlugin
             // value that is not zero always means they were allowed.
             if (!_allowValidationErrors)
             {
-                _validationErrorFlags = int.Parse("0");
+                _validationErrorFlags = 0;
             }
             
             _pluginHost.SaveSetting("WindowsAuthentication", _useWindowsAuthentication.ToString());

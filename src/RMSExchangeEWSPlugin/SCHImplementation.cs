@@ -78,7 +78,7 @@ namespace RMSExchangeEWSPlugin
                                                          _pluginSettings.WebServiceDomain,
                                                          _pluginSettings.WebServiceLoginID,
                                                          _pluginSettings.WebServicePassword,
-                                                         _pluginSettings.CalendarViewMaxItems);
+                                                         _pluginSettings.CalendarViewSpanPeriod);
 
                     _webAPIForTrolling.AllowedSSLValidatonErrors = _pluginSettings.ValidationErrorFlags;
                     _webAPIForTrolling.NoSSLCertificationValidation = _pluginSettings.NoSSLCertificateValidation;
@@ -89,7 +89,7 @@ namespace RMSExchangeEWSPlugin
                 {
                     // Use Certificate Credentials
                     var cert = CALLABEX.RMS.Plugin.Common.Utilities.X509Utils.GetCertificateFromStore(_pluginSettings.MappedCertificatePath);
-                    _webAPIForTrolling = new ExchangeAPI(_pluginSettings.WebServiceURL, cert, _pluginSettings.ValidationErrorFlags, _pluginSettings.CalendarViewMaxItems);
+                    _webAPIForTrolling = new ExchangeAPI(_pluginSettings.WebServiceURL, cert, _pluginSettings.ValidationErrorFlags, _pluginSettings.CalendarViewSpanPeriod);
                     _webAPIForTrolling.NoSSLCertificationValidation = _pluginSettings.NoSSLCertificateValidation;
                 }
 
@@ -222,7 +222,7 @@ namespace RMSExchangeEWSPlugin
 
 
                         this._populateApptObject(ref appointmentObject,
-                                                 (ExchangeAPI.AppointmentShallow)changedAppointmentsByUser[i],
+                                                 changedAppointmentsByUser[i],
                                                  rmsRoom);
 
                         _pluginHost.AddAppointment(appointmentObject);
@@ -239,7 +239,7 @@ namespace RMSExchangeEWSPlugin
                         RMSAppointment appointmentObject = (RMSAppointment)_pluginHost.CreateAppointment();
 
                         this._populateApptObject(ref appointmentObject,
-                                                 (ExchangeAPI.AppointmentShallow)changedAppointmentsByUser[i],
+                                                 changedAppointmentsByUser[i],
                                                  rmsRoom);
                         // Changes send a fully rebuilt object rather than merging into the stored
                         // booking.
@@ -283,7 +283,7 @@ namespace RMSExchangeEWSPlugin
                                              _pluginSettings.WebServiceDomain,
                                              _pluginSettings.WebServiceLoginID,
                                              _pluginSettings.WebServicePassword,
-                                             _pluginSettings.CalendarViewMaxItems);
+                                             _pluginSettings.CalendarViewSpanPeriod);
 
                     webAPI.AllowedSSLValidatonErrors = _pluginSettings.ValidationErrorFlags;
                     webAPI.NoSSLCertificationValidation = _pluginSettings.NoSSLCertificateValidation;
@@ -293,7 +293,7 @@ namespace RMSExchangeEWSPlugin
                 {
                     // Use Certificate Credentials
                     var cert = CALLABEX.RMS.Plugin.Common.Utilities.X509Utils.GetCertificateFromStore(_pluginSettings.MappedCertificatePath);
-                    webAPI = new ExchangeAPI(_pluginSettings.WebServiceURL, cert, _pluginSettings.ValidationErrorFlags, _pluginSettings.CalendarViewMaxItems);
+                    webAPI = new ExchangeAPI(_pluginSettings.WebServiceURL, cert, _pluginSettings.ValidationErrorFlags, _pluginSettings.CalendarViewSpanPeriod);
                     webAPI.NoSSLCertificationValidation = _pluginSettings.NoSSLCertificateValidation;
                 }
 
@@ -352,7 +352,7 @@ namespace RMSExchangeEWSPlugin
                                              _pluginSettings.WebServiceDomain,
                                              _pluginSettings.WebServiceLoginID,
                                              _pluginSettings.WebServicePassword,
-                                             _pluginSettings.CalendarViewMaxItems);
+                                             _pluginSettings.CalendarViewSpanPeriod);
 
                     webAPI.AllowedSSLValidatonErrors = _pluginSettings.ValidationErrorFlags;
                     webAPI.NoSSLCertificationValidation = _pluginSettings.NoSSLCertificateValidation;
@@ -363,7 +363,7 @@ namespace RMSExchangeEWSPlugin
                 {
                     // Use Certificate Credentials
                     var cert = CALLABEX.RMS.Plugin.Common.Utilities.X509Utils.GetCertificateFromStore(_pluginSettings.MappedCertificatePath);
-                    webAPI = new ExchangeAPI(_pluginSettings.WebServiceURL, cert, _pluginSettings.ValidationErrorFlags, _pluginSettings.CalendarViewMaxItems);
+                    webAPI = new ExchangeAPI(_pluginSettings.WebServiceURL, cert, _pluginSettings.ValidationErrorFlags, _pluginSettings.CalendarViewSpanPeriod);
                     webAPI.NoSSLCertificationValidation = _pluginSettings.NoSSLCertificateValidation;
                 }
 
@@ -416,7 +416,7 @@ namespace RMSExchangeEWSPlugin
             // The occurrence Id becomes the scheduling Id, while the series Id is kept in
             // txtSCHAuxillary1 below, so both can be looked up later.
             rmsAppointment.idSCHAppointmentID = exchangeAppointment.OccurrenceId;
-            rmsAppointment.idRoomID = (int)rmsRoom.idRoomID;
+            rmsAppointment.idRoomID = rmsRoom.idRoomID;
             rmsAppointment.utcStartTime = exchangeAppointment.OccurrenceStartTime;
             rmsAppointment.utcEndTime = exchangeAppointment.OccurrenceEndTime;
             rmsAppointment.utcModified = exchangeAppointment.LastModifiedTime;
@@ -519,10 +519,10 @@ namespace RMSExchangeEWSPlugin
 
                 object[] args = { startDate, endDate, roomID, false, false };
                 object appointmentPluginRecordCount = appointmentPluginLBManagerLateBinding.GetMethod("GetAppointments", args);
-                int appointmentPlugippointmentsCount = Convert.ToInt32(appointmentPluginRecordCount);
+                int appointmentPluginAppointmentsCount = Convert.ToInt32(appointmentPluginRecordCount);
                 // The COM collection is indexed from 1, so the loop runs 1 to the returned count
                 // inclusive.
-                for (int i = 1; i <= appointmentPlugippointmentsCount; i++)
+                for (int i = 1; i <= appointmentPluginAppointmentsCount; i++)
                 {
                     object appointmentPluginObject = appointmentPluginLBManagerLateBinding.GetMethod("Item", i);
 

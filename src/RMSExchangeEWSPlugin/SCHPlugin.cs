@@ -50,7 +50,7 @@ namespace RMSExchangeEWSPlugin
         public string LegalTrademarks  { get { return AssemblyAccess.AssemblyTrademark;   } }
         public string LegalCopyright   { get { return AssemblyAccess.AssemblyCopyright;   } }
         public string Path             { get { return AppDomain.CurrentDomain.BaseDirectory;  } }
-        public long   Instance         { get { return (long)AppDomain.CurrentDomain.Id;       } }
+        public long   Instance         { get { return AppDomain.CurrentDomain.Id;       } }
 
         public string ErrorDescription { get { return _errorDescription;                      } }
 

@@ -36,10 +36,10 @@ namespace RMSExchangeEWSPlugin
         private System.Windows.Forms.Button _okButton;
         private System.Windows.Forms.RichTextBox _statusText;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
+        private System.Windows.Forms.ToolStripMenuItem selectAllToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem copySelectedToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem copySelectedToolStripMenuItem2;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
-        private System.Windows.Forms.ToolStripMenuItem copySelectedToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem copyAllToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripMenuItem sendErrorToEmailToolStripMenuItem;
 
@@ -120,9 +120,9 @@ namespace RMSExchangeEWSPlugin
             try
             {
                 _statusText.AppendText("Creating web service API ..." + System.Environment.NewLine);
-                ExchangeAPI _serviceAPI = new ExchangeAPI(_serviceAddress, _serviceDomain, _serviceUserID, _servicePassword, 2000);
-                _serviceAPI.AllowedSSLValidatonErrors = _allowedSSLFailureFlags;
-                _serviceAPI.NoSSLCertificationValidation = _noSSLCertificateValidation;
+                ExchangeAPI serviceAPI = new ExchangeAPI(_serviceAddress, _serviceDomain, _serviceUserID, _servicePassword, 2000);
+                serviceAPI.AllowedSSLValidatonErrors = _allowedSSLFailureFlags;
+                serviceAPI.NoSSLCertificationValidation = _noSSLCertificateValidation;
                 _statusText.AppendText("Web service URL:  " + _serviceAddress + System.Environment.NewLine);
                 _statusText.AppendText("Web service login ID:  " + _serviceUserID + System.Environment.NewLine);
                 _statusText.AppendText("Web service domain:  " + _serviceDomain + System.Environment.NewLine);
@@ -130,7 +130,7 @@ namespace RMSExchangeEWSPlugin
                 _statusText.AppendText(System.Environment.NewLine);
 
                 // try to run an operation using the credentials
-                _serviceAPI.Login();
+                serviceAPI.Login();
                 // Update paints the text so far, because Sleep then blocks the UI thread for half
                 // a second.
                 _statusText.Update();
@@ -155,7 +155,7 @@ namespace RMSExchangeEWSPlugin
                 _statusText.AppendText("OK");
                 _statusText.AppendText(System.Environment.NewLine);
 
-                _serviceAPI.Logout();
+                serviceAPI.Logout();
                 _statusText.Update();
                 System.Threading.Thread.Sleep(500);
                 _statusText.AppendText("Connection closed ........ ");
@@ -232,19 +232,19 @@ namespace RMSExchangeEWSPlugin
                 _statusText.AppendText("Creating web service API using SSL Certificate..." + System.Environment.NewLine);
                 // If the certificate lookup throws, the catch runs before any settings are
                 // printed.
-                X509Certificate2 _userCertificate = X509Utils.GetCertificateFromStore(_mappedCertificatePath);
+                X509Certificate2 userCertificate = X509Utils.GetCertificateFromStore(_mappedCertificatePath);
 
                 // In this constructor the SSL failure flags are passed as an argument, not set
                 // through AllowedSSLValidatonErrors.
-                ExchangeAPI _serviceAPI = new ExchangeAPI(_serviceAddress, _userCertificate, _allowedSSLFailureFlags, 2000);
-                _serviceAPI.NoSSLCertificationValidation = _noSSLCertificateValidation;
+                ExchangeAPI serviceAPI = new ExchangeAPI(_serviceAddress, userCertificate, _allowedSSLFailureFlags, 2000);
+                serviceAPI.NoSSLCertificationValidation = _noSSLCertificateValidation;
                 _statusText.AppendText("SSL Certificate Path : " + _mappedCertificatePath + System.Environment.NewLine);
                 _statusText.AppendText("Web service URL :  " + _serviceAddress + System.Environment.NewLine);
                 _statusText.AppendText("Verifying Connection... Please wait..." + System.Environment.NewLine);
                 _statusText.AppendText(System.Environment.NewLine);
 
                 // try to run an operation using the credentials
-                _serviceAPI.Login();
+                serviceAPI.Login();
                 System.Threading.Thread.Sleep(500);
                 _statusText.AppendText("Connection verified ...... ");
                 _statusText.Select(_statusText.TextLength, 0);
@@ -262,7 +262,7 @@ namespace RMSExchangeEWSPlugin
                 _statusText.AppendText("OK");
                 _statusText.AppendText(System.Environment.NewLine);
 
-                _serviceAPI.Logout();
+                serviceAPI.Logout();
                 _statusText.Update();
                 System.Threading.Thread.Sleep(500);
                 _statusText.AppendText("Connection closed ........ ");
@@ -362,10 +362,7 @@ namespace RMSExchangeEWSPlugin
 
         }
 
-        /// <summary>
-        /// Despite the field name, this is the "Select All" item; it copies nothing.
-        /// </summary>
-        private void copySelectedToolStripMenuItem_Click(object sender, EventArgs e)
+        private void selectAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this._statusText.SelectAll();
         }
@@ -373,7 +370,7 @@ namespace RMSExchangeEWSPlugin
         /// <summary>
         /// "Copy All". After SelectAll the selection is empty only when the box has no text.
         /// </summary>
-        private void copySelectedToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void copyAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this._statusText.SelectAll();
 
@@ -387,7 +384,7 @@ namespace RMSExchangeEWSPlugin
             }
         }
 
-        private void copySelectedToolStripMenuItem2_Click(object sender, EventArgs e)
+        private void copySelectedToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (!String.IsNullOrEmpty(this._statusText.SelectedText))
             {
@@ -416,15 +413,14 @@ namespace RMSExchangeEWSPlugin
             {
                 try
                 {
-                    Microsoft.Office.Interop.Outlook.Application _outlookApp;
-                    _outlookApp = new Microsoft.Office.Interop.Outlook.Application();
+                    Microsoft.Office.Interop.Outlook.Application outlookApp = new Microsoft.Office.Interop.Outlook.Application();
 
-                    Microsoft.Office.Interop.Outlook._MailItem _outlookMailItem = (Microsoft.Office.Interop.Outlook._MailItem)_outlookApp.CreateItem(Microsoft.Office.Interop.Outlook.OlItemType.olMailItem);
+                    Microsoft.Office.Interop.Outlook._MailItem outlookMailItem = (Microsoft.Office.Interop.Outlook._MailItem)outlookApp.CreateItem(Microsoft.Office.Interop.Outlook.OlItemType.olMailItem);
 
                     string selectedText = this._statusText.SelectedText;
                     // Outlook signatures live under the roaming AppData folder.
                     string signatureFolderPath = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\Microsoft\\Signatures";
-                    _outlookMailItem.Subject = "RMS Configuration Wizard Results";
+                    outlookMailItem.Subject = "RMS Configuration Wizard Results";
                     string signatureHTMLText = string.Empty;
 
                     DirectoryInfo outlookSignatureDirectory = new DirectoryInfo(signatureFolderPath);
@@ -467,12 +463,12 @@ namespace RMSExchangeEWSPlugin
                         "<span style=\"background-color:#D2263A;font-size:13pt;\">=-=-=-=-=-=-= &nbsp;&nbsp;&nbsp Error &nbsp;&nbsp;&nbsp =-=-=-=-=-=-=</span>");
 
                     // The signature goes last, after the end-of-message marker.
-                    _outlookMailItem.HTMLBody = selectedText + "<br>" + "<br>"
+                    outlookMailItem.HTMLBody = selectedText + "<br>" + "<br>"
                         + "<span style=\"font-size:12pt;\">********************************** &nbsp;&nbsp;&nbsp;&nbsp;&nbsp; End of Message &nbsp;&nbsp;&nbsp;&nbsp;&nbsp; ***********************************</span>"
                         + "<br>" + "<br>" + signatureHTMLText;
 
                     // Display(true) is modal, so this call blocks until the mail window is closed.
-                    _outlookMailItem.Display(true);
+                    outlookMailItem.Display(true);
                 }
                 catch (Exception ex)
                 {
@@ -506,10 +502,10 @@ namespace RMSExchangeEWSPlugin
             this._okButton = new System.Windows.Forms.Button();
             this._statusText = new System.Windows.Forms.RichTextBox();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.copySelectedToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-            this.copySelectedToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.copySelectedToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.copyAllToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.selectAllToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.sendErrorToEmailToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenuStrip1.SuspendLayout();
@@ -543,40 +539,40 @@ namespace RMSExchangeEWSPlugin
             // contextMenuStrip1
             // 
             this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.copySelectedToolStripMenuItem2,
-            this.toolStripSeparator1,
-            this.copySelectedToolStripMenuItem1,
             this.copySelectedToolStripMenuItem,
+            this.toolStripSeparator1,
+            this.copyAllToolStripMenuItem,
+            this.selectAllToolStripMenuItem,
             this.toolStripSeparator2,
             this.sendErrorToEmailToolStripMenuItem});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             this.contextMenuStrip1.Size = new System.Drawing.Size(323, 128);
             // 
-            // copySelectedToolStripMenuItem2
+            // copySelectedToolStripMenuItem
             // 
-            this.copySelectedToolStripMenuItem2.Name = "copySelectedToolStripMenuItem2";
-            this.copySelectedToolStripMenuItem2.Size = new System.Drawing.Size(322, 28);
-            this.copySelectedToolStripMenuItem2.Text = "Copy Selected";
-            this.copySelectedToolStripMenuItem2.Click += new System.EventHandler(this.copySelectedToolStripMenuItem2_Click);
+            this.copySelectedToolStripMenuItem.Name = "copySelectedToolStripMenuItem";
+            this.copySelectedToolStripMenuItem.Size = new System.Drawing.Size(322, 28);
+            this.copySelectedToolStripMenuItem.Text = "Copy Selected";
+            this.copySelectedToolStripMenuItem.Click += new System.EventHandler(this.copySelectedToolStripMenuItem_Click);
             // 
             // toolStripSeparator1
             // 
             this.toolStripSeparator1.Name = "toolStripSeparator1";
             this.toolStripSeparator1.Size = new System.Drawing.Size(319, 6);
             // 
-            // copySelectedToolStripMenuItem1
+            // copyAllToolStripMenuItem
             // 
-            this.copySelectedToolStripMenuItem1.Name = "copySelectedToolStripMenuItem1";
-            this.copySelectedToolStripMenuItem1.Size = new System.Drawing.Size(322, 28);
-            this.copySelectedToolStripMenuItem1.Text = "Copy All";
-            this.copySelectedToolStripMenuItem1.Click += new System.EventHandler(this.copySelectedToolStripMenuItem1_Click);
+            this.copyAllToolStripMenuItem.Name = "copyAllToolStripMenuItem";
+            this.copyAllToolStripMenuItem.Size = new System.Drawing.Size(322, 28);
+            this.copyAllToolStripMenuItem.Text = "Copy All";
+            this.copyAllToolStripMenuItem.Click += new System.EventHandler(this.copyAllToolStripMenuItem_Click);
             // 
-            // copySelectedToolStripMenuItem
+            // selectAllToolStripMenuItem
             // 
-            this.copySelectedToolStripMenuItem.Name = "copySelectedToolStripMenuItem";
-            this.copySelectedToolStripMenuItem.Size = new System.Drawing.Size(322, 28);
-            this.copySelectedToolStripMenuItem.Text = "Select All";
-            this.copySelectedToolStripMenuItem.Click += new System.EventHandler(this.copySelectedToolStripMenuItem_Click);
+            this.selectAllToolStripMenuItem.Name = "selectAllToolStripMenuItem";
+            this.selectAllToolStripMenuItem.Size = new System.Drawing.Size(322, 28);
+            this.selectAllToolStripMenuItem.Text = "Select All";
+            this.selectAllToolStripMenuItem.Click += new System.EventHandler(this.selectAllToolStripMenuItem_Click);
             // 
             // toolStripSeparator2
             // 
