@@ -54,7 +54,7 @@ namespace CALLABEX.RMS.Plugin.Scheduling
 				// The short room ID is widened to int for the host call. Any exception is logged
 				// and the caller gets defaultValue, so a read failure looks the same as a missing
 				// key.
-				return this.pluginHost.LoadRoomSetting((int)this.room.idRoomID, key, defaultValue, encrypted);
+				return this.pluginHost.LoadRoomSetting(this.room.idRoomID, key, defaultValue, encrypted);
 			}
 
 			catch (Exception ex)
@@ -86,7 +86,7 @@ namespace CALLABEX.RMS.Plugin.Scheduling
 			{
 				// Write failures are logged and swallowed. Callers get no signal that a value was
 				// not stored.
-				this.pluginHost.SaveRoomSetting((int)this.room.idRoomID, key, value, encrypted);
+				this.pluginHost.SaveRoomSetting(this.room.idRoomID, key, value, encrypted);
 			}
 
 			catch (Exception ex)

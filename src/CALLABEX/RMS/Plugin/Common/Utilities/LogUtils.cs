@@ -228,21 +228,21 @@ namespace CALLABEX.RMS.Plugin.Common.Utilities
             // Some pairs share a value: Verbose/Finest 10000, Trace/Finer 20000 and Debug/Fine
             // 30000. The two names in a pair filter the same way. For example, a logger at Info
             // (40000) accepts Notice (50000) and drops Debug/Fine (30000).
-            repository.LevelMap.Add(LogLevel.Verbose.ToString(), 10000);
-            repository.LevelMap.Add(LogLevel.Finest.ToString(), 10000);
-            repository.LevelMap.Add(LogLevel.Trace.ToString(), 20000);
-            repository.LevelMap.Add(LogLevel.Finer.ToString(), 20000);
-            repository.LevelMap.Add(LogLevel.Debug.ToString(), 30000);
-            repository.LevelMap.Add(LogLevel.Fine.ToString(), 30000);
-            repository.LevelMap.Add(LogLevel.Info.ToString(), 40000);
-            repository.LevelMap.Add(LogLevel.Notice.ToString(), 50000);
-            repository.LevelMap.Add(LogLevel.Warning.ToString(), 60000);
-            repository.LevelMap.Add(LogLevel.Error.ToString(), 70000);
-            repository.LevelMap.Add(LogLevel.Severe.ToString(), 80000);
-            repository.LevelMap.Add(LogLevel.Critical.ToString(), 90000);
-            repository.LevelMap.Add(LogLevel.Alert.ToString(), 100000);
-            repository.LevelMap.Add(LogLevel.Fatal.ToString(), 110000);
-            repository.LevelMap.Add(LogLevel.Emergency.ToString(), 120000);
+            repository.LevelMap.Add(LogLevel.Verbose.ToString(), Level.Verbose.Value);
+            repository.LevelMap.Add(LogLevel.Finest.ToString(), Level.Finest.Value);
+            repository.LevelMap.Add(LogLevel.Trace.ToString(), Level.Trace.Value);
+            repository.LevelMap.Add(LogLevel.Finer.ToString(), Level.Finer.Value);
+            repository.LevelMap.Add(LogLevel.Debug.ToString(), Level.Debug.Value);
+            repository.LevelMap.Add(LogLevel.Fine.ToString(), Level.Fine.Value);
+            repository.LevelMap.Add(LogLevel.Info.ToString(), Level.Info.Value);
+            repository.LevelMap.Add(LogLevel.Notice.ToString(), Level.Notice.Value);
+            repository.LevelMap.Add(LogLevel.Warning.ToString(), Level.Warn.Value);
+            repository.LevelMap.Add(LogLevel.Error.ToString(), Level.Error.Value);
+            repository.LevelMap.Add(LogLevel.Severe.ToString(), Level.Severe.Value);
+            repository.LevelMap.Add(LogLevel.Critical.ToString(), Level.Critical.Value);
+            repository.LevelMap.Add(LogLevel.Alert.ToString(), Level.Alert.Value);
+            repository.LevelMap.Add(LogLevel.Fatal.ToString(), Level.Fatal.Value);
+            repository.LevelMap.Add(LogLevel.Emergency.ToString(), Level.Emergency.Value);
             repository.LevelMap.Add(LogLevel.Off.ToString(), int.MaxValue);
         }
 

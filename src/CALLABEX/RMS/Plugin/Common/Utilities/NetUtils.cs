@@ -38,7 +38,7 @@ namespace CALLABEX.RMS.Plugin.Common.Utilities
 				}
 
 				// final test
-				if (!parsedUris.TrueForAll(delegate(Uri p) { return ((Uri)null != p); }))
+				if (!parsedUris.TrueForAll(delegate(Uri p) { return (null != p); }))
 					return false;
 
 				return parsedUris.TrueForAll(delegate(Uri p) { return ((p.Scheme == "http") || (p.Scheme == "https")); });
@@ -65,7 +65,6 @@ namespace CALLABEX.RMS.Plugin.Common.Utilities
 		/// </summary>
 		public static string GetDigestAuthorizationString(string userName, string password, string requestMethod, string docPathUri, int nonceCount, string clientNonce, string realm, string nonce, string qop)
 		{
-			string digestString = String.Empty;
 			byte[] bytes;
 
 			MD5 md5 = MD5.Create();
@@ -87,8 +86,7 @@ namespace CALLABEX.RMS.Plugin.Common.Utilities
 			bytes = md5.ComputeHash(encoding.GetBytes(digestStrings[2]));
 			digestStrings[2] = StringUtils.BytesToHexString(bytes, 16); // response
 
-			digestString = digestStrings[2];
-			return digestString;
+			return digestStrings[2];
 		}
 	}
 }

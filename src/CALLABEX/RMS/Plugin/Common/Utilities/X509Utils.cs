@@ -69,10 +69,10 @@ namespace CALLABEX.RMS.Plugin.Common.Utilities
                 Convert.ChangeType(bitfield, enumUnderlyingType); // check for the appropriate data type for bit operation
                 foreach(object val in Enum.GetValues(typeof(TEnum)))
                 {
-                    object v2 = Convert.ChangeType(val, enumUnderlyingType);
+                    object underlyingValue = Convert.ChangeType(val, enumUnderlyingType);
                     // A member counts only when all of its bits are set, so a combined member
                     // such as AllFlags is not reported for one of its parts.
-                    if ((int)v2 != 0 && (bitfield & (int)v2) == (int)v2)
+                    if ((int)underlyingValue != 0 && (bitfield & (int)underlyingValue) == (int)underlyingValue)
                     {
                         enabledFlags.Add((TEnum)val);
                     }

@@ -60,7 +60,7 @@ namespace CALLABEX.RMS.Plugin.Common.UI.Controls
             { 
                 // Null becomes empty, so after any set the getter never returns null.
                 _descriptionText.Tag = string.IsNullOrEmpty(value) ? string.Empty : value;
-                _descriptionText.Text = string.Format(SERVER_TEXT_FORMAT, (string) _descriptionText.Tag);
+                _descriptionText.Text = string.Format(SERVER_TEXT_FORMAT, _descriptionText.Tag);
             }
         }
         private bool _blackoutEnabledFlag;
